@@ -10,6 +10,7 @@ using Zalvazo.CustomArgs;
 using Zalvazo.DeviceSeeds;
 using Branding = Zalvazo.Branding.Mainstream;
 using Zalvazo.Devices;
+using Pr0fileEditorForms;
 
 namespace STRIKE3
 {
