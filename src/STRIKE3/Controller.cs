@@ -164,8 +164,8 @@ namespace STRIKE3
             // The update page must be initialized before CheckForUpdates uses it.
             m_update.Initialize();
 
-            // Check for updates.
-            CheckForUpdates();
+            // Open a device that is plugged in, hand it to the pages and check for updates.
+            UpdateDevice();
         }
 
         private void Event_ViewUninitialized(object sender, EventArgs e)
@@ -180,6 +180,13 @@ namespace STRIKE3
             m_settings.Uninitialize();
             m_support.Uninitialize();
             m_update.Uninitialize();
+
+            // Close the device; Event_ViewInitialized opens it again.
+            if (m_device != null)
+            {
+                m_device.Close();
+                m_device = null;
+            }
         }
 
         /// <summary>
