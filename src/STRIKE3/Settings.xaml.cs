@@ -43,13 +43,13 @@ namespace STRIKE3
         {
             get
             {
-                return s_currentMode;
+                return m_currentMode;
             }
             set
             {
-                s_currentMode = value;
+                m_currentMode = value;
 
-                switch (s_currentMode)
+                switch (m_currentMode)
                 {
                     case DeviceControl.Mode.Two:
                         BacklightColour = w_mode2Colour.Colour;
@@ -63,7 +63,7 @@ namespace STRIKE3
                 }
             }
         }
-        DeviceControl.Mode s_currentMode = DeviceControl.Mode.One;
+        DeviceControl.Mode m_currentMode = DeviceControl.Mode.One;
 
         /// <summary>
         /// Both strips always show the same colour, and each gets a brush of its own.
