@@ -132,9 +132,8 @@ namespace STRIKE3
 
             if (m_device != null)
             {
-                VersionInfo vi = TorontoDevice.GetDriverVersion(m_device.LinkName);
                 // The Version constructor throws unless the text has two to four numeric parts.
-                driverVersion = new Version(vi.ToString());
+                driverVersion = new Version(TorontoDevice.GetDriverVersion(m_device.LinkName).ToString());
             }
             else
             {
